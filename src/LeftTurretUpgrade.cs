@@ -48,8 +48,8 @@ public class LeftTurretUpgrade : MonoBehaviour
 
     private void Start(){
 
-        // The "saved" flag is shared with RightTurretUpgrade; once one of them has set it, the
-        // other loads its keys even if they were never written, and those read as 0.
+        // "saved" is this class's own first-run flag (RightTurretUpgrade has "saved1"); on the
+        // first run the Inspector values are written to PlayerPrefs, and later runs read them back.
         saved = PlayerPrefs.GetInt("saved", saved);
 
         if(saved >= 1){

@@ -49,9 +49,9 @@ public class RightTurretUpgrade : MonoBehaviour {
 
     private void Start(){
 
-        // The "saved" flag is shared with LeftTurretUpgrade, so after a first run in either one
-        // both load, and keys never written read as 0.
-        saved = PlayerPrefs.GetInt("saved", saved);
+        // When "saved1" is 1, the stored values replace the Inspector values. Otherwise the
+        // Inspector values are written as the first save.
+        saved = PlayerPrefs.GetInt("saved1", saved);
 
         if(saved >= 1)
         {
@@ -88,8 +88,10 @@ public class RightTurretUpgrade : MonoBehaviour {
             PlayerPrefs.SetFloat("RightTurretAfterDamage", afterDamage);
             PlayerPrefs.SetFloat("RightTurretUpgradeDamage", upgradeDamage);
 
+            // The flag is set only after every key is written, so the next start loads a complete
+            // set.
             saved = 1;
-            PlayerPrefs.SetInt("saved", saved);
+            PlayerPrefs.SetInt("saved1", saved);
         }
         // The turret behaviour reads these statics each frame as its live stats.
         beforeDamageStatic = beforeDamage;
