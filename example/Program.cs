@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The start: builds the play scene and plays one short session as a player would, printing what
-/// the screen shows after each step.
+/// the screen shows after each step. PlayerPrefs are saved on quit, so a second start goes on from
+/// this one.
 /// </summary>
 public static class Program
 {
@@ -12,39 +15,72 @@ public static class Program
     public static void Main()
     {
         scene = new Scene();
-
-        Step("The player holds a touch above the planet", () => Input.touches = new[] { new Touch { position = new Vector2(540, 1500) } });
-        Play(2);
+        Step("The game starts with what PlayerPrefs hold, or the scene's values on a first start; the player holds a touch above the planet", () => Input.touches = new[] { new Touch { position = new Vector2(540, 1500) } });
+        Play(0.1f);
+        ShowUpgrades();
+        Play(1.9f);
         foreach (GameObject rock in Scene.Find("Rock(Clone)"))
             Console.WriteLine("  rock at " + rock.transform.position + ", velocity " + rock.GetComponent<Rigidbody2D>().velocity + ", health " + rock.GetComponent<RockBehaviour>().health + ", reward " + rock.GetComponent<RockBehaviour>().rockResources);
-        foreach (GameObject ball in Engine.objects.FindAll(obj => obj.name.EndsWith("Ball(Clone)")))
+        foreach (GameObject ball in Balls())
             Console.WriteLine("  " + ball.name + " velocity " + ball.GetComponent<Rigidbody2D>().velocity);
 
         Step("The balls hit the first rock until it breaks", () =>
         {
-            GameObject rock = Scene.Find("Rock(Clone)")[0];
-            foreach (GameObject ball in Engine.objects.FindAll(obj => obj.name.EndsWith("Ball(Clone)")))
-                Scene.Contact(ball.transform, rock.transform);
+            foreach (GameObject ball in Balls())
+                Scene.Contact(ball.transform, Scene.Find("Rock(Clone)")[0].transform);
         });
         Play(0.5f);
         Play(1);
 
-        Step("The second rock leaves the play area, a ball leaves it too", () =>
+        Step("A rock and a ball leave the play area", () =>
         {
             Scene.Contact(Scene.Find("Rock(Clone)")[0].transform, scene.rockOutOfBounds);
-            Scene.Contact(Engine.objects.Find(obj => obj.name.EndsWith("Ball(Clone)")).transform, scene.bulletOutOfBounds);
+            Scene.Contact(Balls()[0].transform, scene.bulletOutOfBounds);
         });
-        Play(1);
+        Play(0.5f);
+
+        Step("The player shoots down ten more rocks", () => ShootDown(10));
+        Play(0.1f);
+
+        Step("Opens the upgrade panel on its base tab and buys a base upgrade", () =>
+        {
+            scene.upgradesPanel.OpenUpgradePanel();
+            scene.upgradesPanel.OpenBasePanel();
+            scene.baseUpgrades.LevelUp();
+        });
+        Play(0.1f);
+        Step("Opens the turret tab and buys a left and a right turret upgrade", () =>
+        {
+            scene.upgradesPanel.OpenTurretPanel();
+            scene.leftTurretUpgrade.LevelUp();
+            scene.rightTurretUpgrade.LevelUp();
+        });
+        Play(0.1f);
+        Step("Opens the planet tab, then tries a base upgrade it can't afford", () =>
+        {
+            scene.upgradesPanel.OpenPlanetPanel();
+            scene.baseUpgrades.LevelUp();
+        });
+        Play(0.1f);
+        ShowUpgrades();
+        Step("Closes the upgrade panel", scene.upgradesPanel.CloseUpgradePanel);
+        Play(0.1f);
+
+        PlayerPrefs.Save();
+        Console.WriteLine("Quit: PlayerPrefs saved to PlayerPrefs.txt");
     }
 
     /// <summary>
-    /// Plays frames of a tenth of a second for the given game time.
+    /// Plays frames of a tenth of a second for the given game time, then shows the screen.
     /// </summary>
     static void Play(float seconds)
     {
         for (float time = 0; time < seconds - 0.01f; time += 0.1f)
             Engine.Frame(0.1f);
-        Show();
+        GameManager game = scene.gameManager;
+        Console.WriteLine("  screen: resources " + game.ResourceText.text + ", per rock " + game.ResourcePerRock.text + ", " + game.levelText.text + ", XP " + game.sliderLevel.value + " / " + game.sliderLevel.maxValue
+            + ", background " + scene.levelUpScript.Background.sprite.name + ", rocks " + Scene.Find("Rock(Clone)").Count + ", balls " + Balls().Count + ", particles " + Scene.Find("RockParticle(Clone)").Count
+            + ", open panels: " + string.Join(", ", Engine.objects.FindAll(obj => obj.name.EndsWith("Panel") && obj.activeSelf).ConvertAll(obj => obj.name)));
     }
 
     static void Step(string what, Action action)
@@ -53,10 +89,38 @@ public static class Program
         action();
     }
 
-    static void Show()
+    static List<GameObject> Balls()
     {
-        GameManager game = scene.gameManager;
-        Console.WriteLine("  screen: resources " + game.ResourceText.text + ", per rock " + game.ResourcePerRock.text + ", " + game.levelText.text + ", XP " + game.sliderLevel.value + " / " + game.sliderLevel.maxValue
-            + ", rocks " + Scene.Find("Rock(Clone)").Count + ", balls " + Engine.objects.FindAll(obj => obj.name.EndsWith("Ball(Clone)")).Count + ", particles " + Scene.Find("RockParticle(Clone)").Count);
+        return Engine.objects.FindAll(obj => obj.name.EndsWith("Ball(Clone)"));
+    }
+
+    /// <summary>
+    /// Plays frames and sends each new ball into the first rock that has taken its health, until the
+    /// given number of rocks has broken.
+    /// </summary>
+    static void ShootDown(int rocks)
+    {
+        for (int broken = 0; broken < rocks; Engine.Frame(0.1f))
+        {
+            List<GameObject> inFlight = Scene.Find("Rock(Clone)");
+            if (inFlight.Count == 0 || Balls().Count == 0 || !inFlight[0].GetComponent<RockBehaviour>().takehealth)
+                continue;
+            var rock = inFlight[0].GetComponent<RockBehaviour>();
+            Scene.Contact(Balls()[0].transform, rock);
+            if (rock.health <= 0)
+                broken++;
+        }
+    }
+
+    static void ShowUpgrades()
+    {
+        ShowPanel("base", scene.baseUpgrades.LevelText, scene.baseUpgrades.CostText, scene.baseUpgrades.BeforeText, scene.baseUpgrades.BeforeNumbersText, scene.baseUpgrades.AfterNumbersText, scene.baseUpgrades.Mainbase);
+        ShowPanel("left turret", scene.leftTurretUpgrade.LevelText, scene.leftTurretUpgrade.CostText, scene.leftTurretUpgrade.BeforeText, scene.leftTurretUpgrade.BeforeNumbersText, scene.leftTurretUpgrade.AfterNumbersText, scene.leftTurretUpgrade.MainTurret);
+        ShowPanel("right turret", scene.rightTurretUpgrade.LevelText, scene.rightTurretUpgrade.CostText, scene.rightTurretUpgrade.BeforeText, scene.rightTurretUpgrade.BeforeNumbersText, scene.rightTurretUpgrade.AfterNumbersText, scene.rightTurretUpgrade.MainTurret);
+    }
+
+    static void ShowPanel(string name, Text level, Text cost, Text stats, Text before, Text after, SpriteRenderer sprite)
+    {
+        Console.WriteLine("  " + name + " panel: " + level.text + ", " + cost.text + ", " + stats.text.Replace("\n\n", "") + " now " + before.text.Replace("\n\n", " / ") + ", next " + after.text.Replace("\n\n", " / ") + ", sprite " + sprite.sprite.name);
     }
 }

@@ -18,6 +18,8 @@ public class Scene
     public BaseUpgrades baseUpgrades;
     public LeftTurretUpgrade leftTurretUpgrade;
     public RightTurretUpgrade rightTurretUpgrade;
+    public LevelUpScript levelUpScript;
+    public UpgradesPanelScript upgradesPanel;
 
     public Scene()
     {
@@ -49,7 +51,7 @@ public class Scene
         baseUpgrades.AfterNumbersText = Add<Text>("BaseAfterNumbersText");
         baseUpgrades.level = 1;
         baseUpgrades.levelLimit = 5;
-        baseUpgrades.Cost = 100;
+        baseUpgrades.Cost = 30;
         baseUpgrades.upgradeCost = 1.5f;
         baseUpgrades.beforeResources = 10;
         baseUpgrades.afterResources = 15;
@@ -73,7 +75,7 @@ public class Scene
         leftTurretUpgrade.AfterNumbersText = Add<Text>("LeftTurretAfterNumbersText");
         leftTurretUpgrade.level = 1;
         leftTurretUpgrade.levelLimit = 3;
-        leftTurretUpgrade.Cost = 100;
+        leftTurretUpgrade.Cost = 30;
         leftTurretUpgrade.upgradeCost = 1.5f;
         leftTurretUpgrade.beforeSpeed = 1;
         leftTurretUpgrade.afterSpeed = 1.5f;
@@ -97,7 +99,7 @@ public class Scene
         rightTurretUpgrade.AfterNumbersText = Add<Text>("RightTurretAfterNumbersText");
         rightTurretUpgrade.level = 1;
         rightTurretUpgrade.levelLimit = 3;
-        rightTurretUpgrade.Cost = 120;
+        rightTurretUpgrade.Cost = 40;
         rightTurretUpgrade.upgradeCost = 1.5f;
         rightTurretUpgrade.beforeSpeed = 1.2f;
         rightTurretUpgrade.afterSpeed = 1.6f;
@@ -108,6 +110,26 @@ public class Scene
         rightTurretUpgrade.beforeDamage = 1.5f;
         rightTurretUpgrade.afterDamage = 2;
         rightTurretUpgrade.upgradeDamage = 0.5f;
+
+        levelUpScript = Add<LevelUpScript>("LevelUpManager");
+        levelUpScript.gameManager = gameManager;
+        levelUpScript.baseUpgrades = baseUpgrades;
+        levelUpScript.leftTurretUpgrade = leftTurretUpgrade;
+        levelUpScript.rightTurretUpgrade = rightTurretUpgrade;
+        levelUpScript.BackgroundSpritesInOrder = Sprites("Background", 5);
+        levelUpScript.Background = Add<SpriteRenderer>("Background");
+        levelUpScript.BackgroundNumber = 1;
+        levelUpScript.finalLevelAdding = 3;
+        levelUpScript.turretLevelLimitAdding = 2;
+
+        upgradesPanel = Add<UpgradesPanelScript>("UpgradesPanelManager");
+        upgradesPanel.MainPanel = new GameObject("UpgradesPanel");
+        upgradesPanel.MainPanel.SetActive(false);
+        upgradesPanel.BasePanel = new GameObject("BasePanel");
+        upgradesPanel.TurretPanel = new GameObject("TurretPanel");
+        upgradesPanel.TurretPanel.SetActive(false);
+        upgradesPanel.PlanetPanel = new GameObject("PlanetPanel");
+        upgradesPanel.PlanetPanel.SetActive(false);
 
         ParticleSystem particle = Add<ParticleSystem>("RockParticle");
         particle.gameObject.AddComponent<ParticleScript>();

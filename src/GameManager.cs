@@ -28,8 +28,8 @@ public class GameManager : MonoBehaviour
 
 
     private void Start(){
-        // The "saved3" flag is also set by LevelUpScript, so whichever Start runs first decides
-        // whether the other one loads or seeds its values.
+        // "saved3" is this class's own first-run flag (LevelUpScript has "saved4"); on the first
+        // run the Inspector values are written to PlayerPrefs, and later runs read them back.
         saved = PlayerPrefs.GetInt("saved3", saved);
 
         if(saved == 1){

@@ -24,7 +24,8 @@ public class LevelUpScript : MonoBehaviour
     private int saved;
 
     private void Start(){
-        saved = PlayerPrefs.GetInt("saved3", saved);
+        // "saved4" is this class's own first-run flag, apart from GameManager's "saved3".
+        saved = PlayerPrefs.GetInt("saved4", saved);
 
         //Assigning variables from save
         if(saved == 1){
@@ -33,7 +34,7 @@ public class LevelUpScript : MonoBehaviour
         else if(saved != 1){
             PlayerPrefs.SetInt("backgroundNumber", BackgroundNumber);
             saved = 1;
-            PlayerPrefs.SetInt("saved3", saved);
+            PlayerPrefs.SetInt("saved4", saved);
         }
     }
 
