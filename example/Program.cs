@@ -18,7 +18,10 @@ public static class Program
         Step("The game starts with what PlayerPrefs hold, or the scene's values on a first start; the player holds a touch above the planet", () => Input.touches = new[] { new Touch { position = new Vector2(540, 1500) } });
         Play(0.1f);
         ShowUpgrades();
+        ShowAds();
+        Step("Taps the rewarded video button before a video has loaded", scene.rewardedVideo.RewardedAdShow);
         Play(1.9f);
+        ShowAds();
         foreach (GameObject rock in Scene.Find("Rock(Clone)"))
             Console.WriteLine("  rock at " + rock.transform.position + ", velocity " + rock.GetComponent<Rigidbody2D>().velocity + ", health " + rock.GetComponent<RockBehaviour>().health + ", reward " + rock.GetComponent<RockBehaviour>().rockResources);
         foreach (GameObject ball in Balls())
@@ -39,8 +42,17 @@ public static class Program
         });
         Play(0.5f);
 
-        Step("The player shoots down ten more rocks", () => ShootDown(10));
+        Step("Taps the URL banner, then closes it", () =>
+        {
+            scene.urlBanner.OpenURL();
+            scene.urlBanner.closeAD();
+        });
         Play(0.1f);
+        ShowAds();
+
+        Step("The player shoots down ten more rocks while interstitials come on their timer", () => ShootDown(10));
+        Play(0.1f);
+        ShowAds();
 
         Step("Opens the upgrade panel on its base tab and buys a base upgrade", () =>
         {
@@ -65,6 +77,9 @@ public static class Program
         ShowUpgrades();
         Step("Closes the upgrade panel", scene.upgradesPanel.CloseUpgradePanel);
         Play(0.1f);
+        Step("Taps the rewarded video button and watches the video", scene.rewardedVideo.RewardedAdShow);
+        Play(0.1f);
+        ShowAds();
 
         PlayerPrefs.Save();
         Console.WriteLine("Quit: PlayerPrefs saved to PlayerPrefs.txt");
@@ -110,6 +125,12 @@ public static class Program
             if (rock.health <= 0)
                 broken++;
         }
+    }
+
+    static void ShowAds()
+    {
+        Console.WriteLine("  ads: interstitial loaders " + Scene.Find("InterstitialAd(Clone)").Count + ", next interstitial in " + scene.adShow.time.ToString("0.0") + " s" + (InterstitialAdmob.TimeStart ? "" : " (waiting for a load)")
+            + ", rewarded button " + (scene.rewardedVideo.RewardedButton.activeSelf ? "shown" : "hidden") + ", URL banner " + (scene.urlBanner.gameObject.activeSelf ? "shown at " + scene.urlBanner.img.sizeDelta : "closed"));
     }
 
     static void ShowUpgrades()

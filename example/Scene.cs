@@ -20,6 +20,10 @@ public class Scene
     public RightTurretUpgrade rightTurretUpgrade;
     public LevelUpScript levelUpScript;
     public UpgradesPanelScript upgradesPanel;
+    public AdmobManager admobManager;
+    public ADshow adShow;
+    public RewardedVideo rewardedVideo;
+    public BannerADURLScript urlBanner;
 
     public Scene()
     {
@@ -156,6 +160,30 @@ public class Scene
 
         rockOutOfBounds = Add<Collider2D>("RockOutOfBounds", "RockOutOfBounds");
         bulletOutOfBounds = Add<Collider2D>("BulletOutOfBounds", "BulletOutOfBounds");
+
+        admobManager = Add<AdmobManager>("AdmobManager");
+        BannerAdmob banner = Add<BannerAdmob>("BannerAd");
+        banner.AppID = "test-app";
+        banner.BannerAdUnitID = "test-banner";
+        banner.gameObject.SetActive(false);
+        admobManager.BannerAd = banner.gameObject;
+        InterstitialAdmob interstitial = Add<InterstitialAdmob>("InterstitialAd");
+        interstitial.AppID = "test-app";
+        interstitial.InterstitalAdUnitID = "test-interstitial";
+        interstitial.gameObject.SetActive(false);
+        admobManager.InterstitialAd = interstitial.gameObject;
+        adShow = Add<ADshow>("ADshow");
+        adShow.admobManager = admobManager;
+        adShow.time = 5;
+
+        rewardedVideo = Add<RewardedVideo>("RewardedVideo");
+        rewardedVideo.AppID = "test-app";
+        rewardedVideo.RewardedID = "test-rewarded";
+        rewardedVideo.RewardedButton = new GameObject("RewardedButton");
+
+        urlBanner = Add<RawImage>("URLBanner").gameObject.AddComponent<BannerADURLScript>();
+        urlBanner.ImageURL = new System.Uri(System.IO.Path.Combine(System.AppContext.BaseDirectory, "banner.png")).AbsoluteUri;
+        urlBanner.UrlToOpen = "https://example.com/";
     }
 
     /// <summary>

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -104,13 +102,7 @@ public class ProgressTests : SceneTest
         scene.baseUpgrades.LevelUp();
         scene.gameManager.currentLevel = 2;
         GameManager.currentXP = 100;
-        var output = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(output);
-        Play(1);
-        Console.SetOut(console);
-
-        Assert.Contains("Analytics event Level_Scene_Up: Level_Number = 2", output.ToString());
+        Assert.Contains("Analytics event Level_Scene_Up: Level_Number = 2", Printed(() => Play(1)));
         Assert.Equal(6, scene.gameManager.finalLevel);
         Assert.Equal(0, GameManager.currentXP);
         Assert.Equal(1, scene.baseUpgrades.level);
@@ -149,10 +141,7 @@ public class ProgressTests : SceneTest
         scene.rightTurretUpgrade.LevelUp();
         Play(3);
 
-        Engine.Reset();
-        GameManager.resourcesStatic = 0;
-        GameManager.currentXP = 0;
-        Scene second = new Scene();
+        Scene second = Start();
         Play(1);
         Assert.Equal(100, GameManager.resourcesStatic);
         Assert.Equal(3, second.gameManager.currentLevel);
