@@ -8,7 +8,6 @@ using UnityEngine.UI;
 /// </summary>
 public class Scene
 {
-    public Camera mainCamera;
     public RockManager rockManager;
     public LeftTurretBehaviour leftTurret;
     public RightTurretBehaviour rightTurret;
@@ -27,7 +26,7 @@ public class Scene
 
     public Scene()
     {
-        mainCamera = Add<Camera>("Main Camera", "MainCamera", new Vector3(0, 0, -10));
+        Camera mainCamera = Add<Camera>("Main Camera", "MainCamera", new Vector3(0, 0, -10));
         mainCamera.pixelWidth = 1080;
         mainCamera.pixelHeight = 1920;
         SaveScript saveScript = Add<SaveScript>("SaveManager");
@@ -43,20 +42,10 @@ public class Scene
         gameManager.finalXP = 100;
 
         baseUpgrades = Add<BaseUpgrades>("BaseUpgrades");
-        baseUpgrades.saveScript = saveScript;
+        Track(baseUpgrades, "Base", 5, 30, saveScript);
         baseUpgrades.baseSprites = Sprites("Base", 5);
         baseUpgrades.Menubase = Add<Image>("MenuBase");
         baseUpgrades.Mainbase = Add<SpriteRenderer>("Base");
-        baseUpgrades.LevelText = Add<Text>("BaseLevelText");
-        baseUpgrades.CostText = Add<Text>("BaseCostText");
-        baseUpgrades.BeforeText = Add<Text>("BaseBeforeText");
-        baseUpgrades.AfterText = Add<Text>("BaseAfterText");
-        baseUpgrades.BeforeNumbersText = Add<Text>("BaseBeforeNumbersText");
-        baseUpgrades.AfterNumbersText = Add<Text>("BaseAfterNumbersText");
-        baseUpgrades.level = 1;
-        baseUpgrades.levelLimit = 5;
-        baseUpgrades.Cost = 30;
-        baseUpgrades.upgradeCost = 1.5f;
         baseUpgrades.beforeResources = 10;
         baseUpgrades.afterResources = 15;
         baseUpgrades.upgradeResources = 5;
@@ -67,53 +56,8 @@ public class Scene
         baseUpgrades.afterHealth = 4;
         baseUpgrades.upgradeHealth = 1;
 
-        leftTurretUpgrade = Add<LeftTurretUpgrade>("LeftTurretUpgrade");
-        leftTurretUpgrade.saveScript = saveScript;
-        leftTurretUpgrade.turretSprites = Sprites("Left Turret", 9);
-        leftTurretUpgrade.MenuTurret = Add<Image>("MenuLeftTurret");
-        leftTurretUpgrade.LevelText = Add<Text>("LeftTurretLevelText");
-        leftTurretUpgrade.CostText = Add<Text>("LeftTurretCostText");
-        leftTurretUpgrade.BeforeText = Add<Text>("LeftTurretBeforeText");
-        leftTurretUpgrade.AfterText = Add<Text>("LeftTurretAfterText");
-        leftTurretUpgrade.BeforeNumbersText = Add<Text>("LeftTurretBeforeNumbersText");
-        leftTurretUpgrade.AfterNumbersText = Add<Text>("LeftTurretAfterNumbersText");
-        leftTurretUpgrade.level = 1;
-        leftTurretUpgrade.levelLimit = 3;
-        leftTurretUpgrade.Cost = 30;
-        leftTurretUpgrade.upgradeCost = 1.5f;
-        leftTurretUpgrade.beforeSpeed = 1;
-        leftTurretUpgrade.afterSpeed = 1.5f;
-        leftTurretUpgrade.upgradeSpeed = 0.5f;
-        leftTurretUpgrade.beforeCooldown = 0.5f;
-        leftTurretUpgrade.afterCooldown = 0.4f;
-        leftTurretUpgrade.upgradeCooldown = 1.25f;
-        leftTurretUpgrade.beforeDamage = 1;
-        leftTurretUpgrade.afterDamage = 2;
-        leftTurretUpgrade.upgradeDamage = 1;
-
-        rightTurretUpgrade = Add<RightTurretUpgrade>("RightTurretUpgrade");
-        rightTurretUpgrade.saveScript = saveScript;
-        rightTurretUpgrade.turretSprites = Sprites("Right Turret", 9);
-        rightTurretUpgrade.MenuTurret = Add<Image>("MenuRightTurret");
-        rightTurretUpgrade.LevelText = Add<Text>("RightTurretLevelText");
-        rightTurretUpgrade.CostText = Add<Text>("RightTurretCostText");
-        rightTurretUpgrade.BeforeText = Add<Text>("RightTurretBeforeText");
-        rightTurretUpgrade.AfterText = Add<Text>("RightTurretAfterText");
-        rightTurretUpgrade.BeforeNumbersText = Add<Text>("RightTurretBeforeNumbersText");
-        rightTurretUpgrade.AfterNumbersText = Add<Text>("RightTurretAfterNumbersText");
-        rightTurretUpgrade.level = 1;
-        rightTurretUpgrade.levelLimit = 3;
-        rightTurretUpgrade.Cost = 40;
-        rightTurretUpgrade.upgradeCost = 1.5f;
-        rightTurretUpgrade.beforeSpeed = 1.2f;
-        rightTurretUpgrade.afterSpeed = 1.6f;
-        rightTurretUpgrade.upgradeSpeed = 0.4f;
-        rightTurretUpgrade.beforeCooldown = 0.6f;
-        rightTurretUpgrade.afterCooldown = 0.5f;
-        rightTurretUpgrade.upgradeCooldown = 1.2f;
-        rightTurretUpgrade.beforeDamage = 1.5f;
-        rightTurretUpgrade.afterDamage = 2;
-        rightTurretUpgrade.upgradeDamage = 0.5f;
+        leftTurretUpgrade = Turret<LeftTurretUpgrade>("LeftTurret", 30, 1, 0.5f, 0.5f, 1.25f, 1, 1, saveScript);
+        rightTurretUpgrade = Turret<RightTurretUpgrade>("RightTurret", 40, 1.2f, 0.4f, 0.6f, 1.2f, 1.5f, 0.5f, saveScript);
 
         levelUpScript = Add<LevelUpScript>("LevelUpManager");
         levelUpScript.gameManager = gameManager;
@@ -219,6 +163,45 @@ public class Scene
         component.gameObject.AddComponent<Collider2D>();
         component.gameObject.SetActive(false);
         return component;
+    }
+
+    /// <summary>
+    /// What the three upgrade tracks share: their texts, level 1, and a cost that grows by half.
+    /// </summary>
+    static void Track(dynamic upgrade, string name, int levelLimit, float cost, SaveScript saveScript)
+    {
+        upgrade.saveScript = saveScript;
+        upgrade.LevelText = Add<Text>(name + "LevelText");
+        upgrade.CostText = Add<Text>(name + "CostText");
+        upgrade.BeforeText = Add<Text>(name + "BeforeText");
+        upgrade.AfterText = Add<Text>(name + "AfterText");
+        upgrade.BeforeNumbersText = Add<Text>(name + "BeforeNumbersText");
+        upgrade.AfterNumbersText = Add<Text>(name + "AfterNumbersText");
+        upgrade.level = 1;
+        upgrade.levelLimit = levelLimit;
+        upgrade.Cost = cost;
+        upgrade.upgradeCost = 1.5f;
+    }
+
+    /// <summary>
+    /// A turret's upgrade track, whose next values are one step past the current ones.
+    /// </summary>
+    static T Turret<T>(string name, float cost, float speed, float speedStep, float cooldown, float cooldownFactor, float damage, float damageStep, SaveScript saveScript) where T : Component, new()
+    {
+        dynamic upgrade = Add<T>(name + "Upgrade");
+        Track(upgrade, name, 3, cost, saveScript);
+        upgrade.turretSprites = Sprites(name, 9);
+        upgrade.MenuTurret = Add<Image>("Menu" + name);
+        upgrade.beforeSpeed = speed;
+        upgrade.afterSpeed = speed + speedStep;
+        upgrade.upgradeSpeed = speedStep;
+        upgrade.beforeCooldown = cooldown;
+        upgrade.afterCooldown = cooldown / cooldownFactor;
+        upgrade.upgradeCooldown = cooldownFactor;
+        upgrade.beforeDamage = damage;
+        upgrade.afterDamage = damage + damageStep;
+        upgrade.upgradeDamage = damageStep;
+        return upgrade;
     }
 
     static Sprite[] Sprites(string name, int count)
