@@ -68,7 +68,7 @@ public static class Program
             scene.rightTurretUpgrade.LevelUp();
         });
         Play(0.1f);
-        Step("Opens the planet tab, then tries a base upgrade it can't afford", () =>
+        Step("Opens the planet tab, then taps the base upgrade again: refused while resources fall short", () =>
         {
             scene.upgradesPanel.OpenPlanetPanel();
             scene.baseUpgrades.LevelUp();

@@ -8,7 +8,7 @@ public class AdTests : SceneTest
     {
         // The banner starts on the second frame and its load is answered on the third.
         Assert.Contains("Banner ad test-banner shown: SmartBanner at Top", Printed(() => Play(3)));
-        Assert.Single(Find("BannerAd(Clone)"));
+        Assert.Single(Scene.Find("BannerAd(Clone)"));
     }
 
     [Fact]
@@ -17,7 +17,7 @@ public class AdTests : SceneTest
         // The loader starts on the second frame and its load is answered on the third.
         Play(2);
         Assert.Equal(5, scene.adShow.time);
-        GameObject loader = Assert.Single(Find("InterstitialAd(Clone)"));
+        GameObject loader = Assert.Single(Scene.Find("InterstitialAd(Clone)"));
 
         Play(1);
         Assert.Equal(4.75f, scene.adShow.time);
@@ -31,7 +31,7 @@ public class AdTests : SceneTest
         Assert.False(InterstitialAdmob.TimeStart);
         Play(1);
         Assert.True(InterstitialAdmob.TimeStart);
-        Assert.Single(Find("InterstitialAd(Clone)"));
+        Assert.Single(Scene.Find("InterstitialAd(Clone)"));
     }
 
     [Fact]

@@ -8,7 +8,7 @@ public class PlayTests : SceneTest
     {
         Touch(new Vector2(1, 4));
         Play(1, 0.5f);
-        GameObject rock = Assert.Single(Find("Rock(Clone)"));
+        GameObject rock = Assert.Single(Scene.Find("Rock(Clone)"));
         Vector3 shooter = rock.transform.position;
         Assert.Contains(new Vector3(shooter.x, 6, 0), new[] { new Vector3(-2, 6, 0), new Vector3(2, 6, 0) });
         Assert.Equal(Mathf.Atan2(-10, -shooter.x) * Mathf.Rad2Deg + 60, scene.rockManager.RockShooters[shooter.x < 0 ? 0 : 1].rotation.eulerAngles.z, 3);
@@ -23,30 +23,30 @@ public class PlayTests : SceneTest
 
         // The base cooldown is 2 s: the next rock comes on the fourth frame of 0.5 s after the first.
         Play(3, 0.5f);
-        Assert.Single(Find("Rock(Clone)"));
+        Assert.Single(Scene.Find("Rock(Clone)"));
         Play(1, 0.5f);
-        Assert.Equal(2, Find("Rock(Clone)").Count);
+        Assert.Equal(2, Scene.Find("Rock(Clone)").Count);
     }
 
     [Fact]
     public void LeftTurretAimsAtTouchZeroAndFiresOncePerCooldownOnlyWhileHeld()
     {
         Play(4);
-        Assert.Empty(Find("LeftTurretBall(Clone)"));
+        Assert.Empty(Scene.Find("LeftTurretBall(Clone)"));
 
         // The cooldown of 0.5 s counts down over two frames of 0.25 s, and the third fires.
         Touch(new Vector2(1, 4), new Vector2(-1, 4));
         Play(2);
-        Assert.Empty(Find("LeftTurretBall(Clone)"));
+        Assert.Empty(Scene.Find("LeftTurretBall(Clone)"));
         Play(1);
-        GameObject ball = Assert.Single(Find("LeftTurretBall(Clone)"));
+        GameObject ball = Assert.Single(Scene.Find("LeftTurretBall(Clone)"));
         Assert.Equal(Mathf.Atan2(7, 2.5f) * Mathf.Rad2Deg - 90, scene.leftTurret.transform.rotation.eulerAngles.z, 3);
 
         Play(1);
         Assert.Equal(new Vector2(2.5f, 7), ball.GetComponent<Rigidbody2D>().velocity);
         Touch();
         Play(4);
-        Assert.Single(Find("LeftTurretBall(Clone)"));
+        Assert.Single(Scene.Find("LeftTurretBall(Clone)"));
     }
 
     [Fact]
@@ -54,7 +54,7 @@ public class PlayTests : SceneTest
     {
         Touch(new Vector2(1, 4), new Vector2(-1, 4));
         Play(4);
-        GameObject ball = Assert.Single(Find("RightTurretBall(Clone)"));
+        GameObject ball = Assert.Single(Scene.Find("RightTurretBall(Clone)"));
         Assert.Equal(Mathf.Atan2(7, -2.5f) * Mathf.Rad2Deg - 90, scene.rightTurret.transform.rotation.eulerAngles.z, 3);
         Play(1);
         Vector2 velocity = ball.GetComponent<Rigidbody2D>().velocity;
@@ -71,9 +71,9 @@ public class PlayTests : SceneTest
     {
         Touch(new Vector2(1, 4), new Vector2(-1, 4));
         Play(4);
-        var rock = Find("Rock(Clone)")[0].GetComponent<RockBehaviour>();
-        GameObject left = Find("LeftTurretBall(Clone)")[0];
-        GameObject right = Find("RightTurretBall(Clone)")[0];
+        var rock = Scene.Find("Rock(Clone)")[0].GetComponent<RockBehaviour>();
+        GameObject left = Scene.Find("LeftTurretBall(Clone)")[0];
+        GameObject right = Scene.Find("RightTurretBall(Clone)")[0];
 
         Scene.Contact(left.transform, rock);
         Assert.Equal(2, rock.health);
@@ -87,10 +87,10 @@ public class PlayTests : SceneTest
         rock.health = 10;
         scene.leftTurretUpgrade.beforeDamage = 4;
         Play(2);
-        Scene.Contact(Find("LeftTurretBall(Clone)")[0].transform, rock);
+        Scene.Contact(Scene.Find("LeftTurretBall(Clone)")[0].transform, rock);
         Assert.Equal(6, rock.health);
 
-        GameObject ball = Find("LeftTurretBall(Clone)")[0];
+        GameObject ball = Scene.Find("LeftTurretBall(Clone)")[0];
         Scene.Contact(ball.transform, scene.bulletOutOfBounds);
         Scene.Contact(rock, scene.rockOutOfBounds);
         Play(1);
@@ -103,24 +103,24 @@ public class PlayTests : SceneTest
     {
         Touch(new Vector2(1, 4), new Vector2(-1, 4));
         Play(4);
-        var rock = Find("Rock(Clone)")[0].GetComponent<RockBehaviour>();
-        Scene.Contact(Find("LeftTurretBall(Clone)")[0].transform, rock);
+        var rock = Scene.Find("Rock(Clone)")[0].GetComponent<RockBehaviour>();
+        Scene.Contact(Scene.Find("LeftTurretBall(Clone)")[0].transform, rock);
         Play(2);
         Assert.Equal(0, GameManager.resourcesStatic);
         Assert.Equal(0, GameManager.currentXP);
 
-        Scene.Contact(Find("RightTurretBall(Clone)")[0].transform, rock);
-        Scene.Contact(Find("RightTurretBall(Clone)")[0].transform, rock);
+        Scene.Contact(Scene.Find("RightTurretBall(Clone)")[0].transform, rock);
+        Scene.Contact(Scene.Find("RightTurretBall(Clone)")[0].transform, rock);
         Play(1);
         Assert.Equal(10, GameManager.resourcesStatic);
         Assert.Equal(5, GameManager.currentXP);
         Assert.DoesNotContain(rock.gameObject, Engine.objects);
-        Assert.Single(Find("RockParticle(Clone)"));
+        Assert.Single(Scene.Find("RockParticle(Clone)"));
 
         Play(2, 0.5f);
-        Assert.Single(Find("RockParticle(Clone)"));
+        Assert.Single(Scene.Find("RockParticle(Clone)"));
         Play(1, 0.5f);
-        Assert.Empty(Find("RockParticle(Clone)"));
+        Assert.Empty(Scene.Find("RockParticle(Clone)"));
     }
 
     [Fact]

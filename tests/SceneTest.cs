@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -62,10 +61,5 @@ public abstract class SceneTest
             System.Console.SetOut(console);
         }
         return output.ToString();
-    }
-
-    protected static List<GameObject> Find(string name)
-    {
-        return Scene.Find(name);
     }
 }
