@@ -33,5 +33,6 @@ public class BannerADURLScript : MonoBehaviour {
         yield return www;
         img.texture = www.texture;
         img.SetNativeSize();
+        www.Dispose();
     }
 }

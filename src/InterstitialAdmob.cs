@@ -39,7 +39,8 @@ public class InterstitialAdmob : MonoBehaviour
     public void HandleOnAdClosed(object sender, EventArgs args)
     {
         print("HandleAdClosed event received");
-        // This loader is removed after closing. AdmobManager creates the next one.
+        // The shown ad and this loader are removed after closing. AdmobManager creates the next one.
+        ((InterstitialAd)sender).Destroy();
         Destroy(gameObject);
     }
 }

@@ -34,19 +34,22 @@ public class LeftTurretBehaviour : MonoBehaviour
         bulletDamage = LeftTurretUpgrade.beforeDamageStatic;
         bulletCooldownTime = LeftTurretUpgrade.beforeCooldownStatic;
         bulletSpeed = LeftTurretUpgrade.beforeSpeedStatic;
-        // GetTouch(0) requires at least one active touch.
-        shootDirection = Input.GetTouch(0).position;
+        // GetTouch(0) requires at least one active touch, so the aim holds while nothing touches.
+        if (Input.touchCount > 0)
+        {
+            shootDirection = Input.GetTouch(0).position;
 
-        shootDirection.z = 0;
-        // With z set to 0, the point lands on the camera's plane; only x and y are used
-        // afterwards.
-        shootDirection = Camera.main.ScreenToWorldPoint(shootDirection);
-        shootDirection -= transform.position;
+            shootDirection.z = 0;
+            // With z set to 0, the point lands on the camera's plane; only x and y are used
+            // afterwards.
+            shootDirection = Camera.main.ScreenToWorldPoint(shootDirection);
+            shootDirection -= transform.position;
 
-        angle = (Mathf.Atan2(shootDirection.y, shootDirection.x) * Mathf.Rad2Deg);
+            angle = (Mathf.Atan2(shootDirection.y, shootDirection.x) * Mathf.Rad2Deg);
 
-        // Minus 90 because the sprite points up, while Atan2 measures from the +x axis.
-        transform.rotation = Quaternion.Euler(0, 0, angle - 90);
+            // Minus 90 because the sprite points up, while Atan2 measures from the +x axis.
+            transform.rotation = Quaternion.Euler(0, 0, angle - 90);
+        }
 
         if (Input.GetMouseButton(0) || Input.touchCount > 0)
         {

@@ -57,10 +57,13 @@ public class LevelUpScript : MonoBehaviour
     {
         gameManager.finalLevel += finalLevelAdding;
         GameManager.currentXP = 0;
-        // Only the base level is reset here; its stats, Cost and saved keys stay as they were.
+        // Only the base level is reset here; its stats and Cost stay as they were.
         baseUpgrades.level = 1;
         rightTurretUpgrade.levelLimit += turretLevelLimitAdding;
         leftTurretUpgrade.levelLimit += turretLevelLimitAdding;
+        PlayerPrefs.SetInt("baseLevel", baseUpgrades.level);
+        PlayerPrefs.SetInt("RightTurretLimit", rightTurretUpgrade.levelLimit);
+        PlayerPrefs.SetInt("LeftTurretLimit", leftTurretUpgrade.levelLimit);
     }
 
     public void ChangeBackground()

@@ -28,6 +28,15 @@ public class RewardedVideo : MonoBehaviour
         this.RequestRewardBasedVideo();
     }
 
+    // The SDK's instance outlives this object, so its handlers are removed with it.
+    void OnDestroy()
+    {
+        this.rewardBasedVideo.OnAdLoaded -= this.HandleRewardBasedVideoLoaded;
+        this.rewardBasedVideo.OnAdFailedToLoad -= this.HandleRewardBasedVideoFailedToLoad;
+        this.rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+        this.rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
+    }
+
     private void RequestRewardBasedVideo()
     {
         AdRequest adRequest = new AdRequest.Builder().Build();

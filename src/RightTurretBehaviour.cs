@@ -36,24 +36,28 @@ public class RightTurretBehaviour : MonoBehaviour
         bulletSpeed = RightTurretUpgrade.beforeSpeedStatic;
 
         //Turret rotation
-        if(Input.touchCount == 1)
+        // GetTouch needs an active touch, so the aim holds while nothing touches.
+        if (Input.touchCount > 0)
         {
-            shootDirection = Input.GetTouch(0).position;
+            if(Input.touchCount == 1)
+            {
+                shootDirection = Input.GetTouch(0).position;
+            }
+            else
+            {
+                shootDirection = Input.GetTouch(1).position;
+            }
+
+            shootDirection.z = 0;
+            // With z set to 0, the point lands on the camera's plane; only x and y matter.
+            shootDirection = Camera.main.ScreenToWorldPoint(shootDirection);
+            shootDirection -= transform.position;
+
+            angle = (Mathf.Atan2(shootDirection.y, shootDirection.x) * Mathf.Rad2Deg);
+
+            // Minus 90 because the sprite points up, while Atan2 measures from the +x axis.
+            transform.rotation = Quaternion.Euler(0, 0, angle - 90);
         }
-        else
-        {
-            shootDirection = Input.GetTouch(1).position;
-        }
-
-        shootDirection.z = 0;
-        // With z set to 0, the point lands on the camera's plane; only x and y matter.
-        shootDirection = Camera.main.ScreenToWorldPoint(shootDirection);
-        shootDirection -= transform.position;
-
-        angle = (Mathf.Atan2(shootDirection.y, shootDirection.x) * Mathf.Rad2Deg);
-
-        // Minus 90 because the sprite points up, while Atan2 measures from the +x axis.
-        transform.rotation = Quaternion.Euler(0, 0, angle - 90);
 
         //Bullet cooldown
         if (Input.GetMouseButton(0) || Input.touchCount > 0)

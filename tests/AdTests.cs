@@ -60,6 +60,15 @@ public class AdTests : SceneTest
         Play(2);
         Assert.DoesNotContain(scene.rewardedVideo.gameObject, Engine.objects);
         Assert.False(scene.rewardedVideo.RewardedButton.activeSelf);
+
+        // A new one on the same SDK instance pays once: the removed one no longer listens.
+        RewardedVideo next = new GameObject("RewardedVideo").AddComponent<RewardedVideo>();
+        next.RewardedID = "test-rewarded";
+        next.RewardedButton = new GameObject("RewardedButton");
+        Play(2);
+        next.RewardedAdShow();
+        Assert.Equal(2000, GameManager.resourcesStatic);
+        Assert.False(scene.rewardedVideo.RewardedButton.activeSelf);
     }
 
     [Fact]

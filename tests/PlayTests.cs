@@ -47,6 +47,12 @@ public class PlayTests : SceneTest
         Touch();
         Play(4);
         Assert.Single(Scene.Find("LeftTurretBall(Clone)"));
+
+        // The mouse fires too, and the aim holds where the last touch left it.
+        Input.mouseButton = true;
+        Play(2);
+        Assert.Equal(2, Scene.Find("LeftTurretBall(Clone)").Count);
+        Assert.Equal(Mathf.Atan2(7, 2.5f) * Mathf.Rad2Deg - 90, scene.leftTurret.transform.rotation.eulerAngles.z, 3);
     }
 
     [Fact]
@@ -63,6 +69,13 @@ public class PlayTests : SceneTest
 
         Touch(new Vector2(3.5f, -1));
         Play(1);
+        Assert.Equal(45 - 90, scene.rightTurret.transform.rotation.eulerAngles.z, 3);
+
+        // With no touch the mouse fires, and the aim holds.
+        Touch();
+        Input.mouseButton = true;
+        Play(2);
+        Assert.Equal(2, Scene.Find("RightTurretBall(Clone)").Count);
         Assert.Equal(45 - 90, scene.rightTurret.transform.rotation.eulerAngles.z, 3);
     }
 

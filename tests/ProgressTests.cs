@@ -147,7 +147,9 @@ public class ProgressTests : SceneTest
         Assert.Equal(3, second.gameManager.currentLevel);
         Assert.Equal(6, second.gameManager.finalLevel);
         Assert.Equal(0, GameManager.currentXP);
-        Assert.Equal(2, second.baseUpgrades.level);
+        Assert.Equal(1, second.baseUpgrades.level);
+        Assert.Equal(5, second.leftTurretUpgrade.levelLimit);
+        Assert.Equal(5, second.rightTurretUpgrade.levelLimit);
         Assert.Equal(45, second.baseUpgrades.Cost);
         Assert.Equal(4, second.baseUpgrades.beforeHealth);
         Assert.Equal(2, second.leftTurretUpgrade.level);

@@ -70,7 +70,7 @@ namespace UnityEngine
     /// Downloads an http(s) or file:// URL when made, so a coroutine that yields it resumes on the
     /// next frame.
     /// </summary>
-    public class WWW
+    public class WWW : System.IDisposable
     {
         public Texture2D texture;
 
@@ -79,6 +79,13 @@ namespace UnityEngine
             byte[] png = url.StartsWith("file://") ? File.ReadAllBytes(new System.Uri(url).LocalPath) : new HttpClient().GetByteArrayAsync(url).Result;
             // A PNG's header chunk holds the width and height as big-endian ints at bytes 16 and 20.
             texture = new Texture2D { width = BigEndian(png, 16), height = BigEndian(png, 20) };
+        }
+
+        /// <summary>
+        /// The download is read whole at once, so nothing is left to release.
+        /// </summary>
+        public void Dispose()
+        {
         }
 
         static int BigEndian(byte[] bytes, int at)

@@ -27,8 +27,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Answers what was left for this frame, runs Awake and Start of the objects that are new
-        /// and active, Update of the active ones, advances coroutines, then removes what Destroy
-        /// marked.
+        /// and active, Update of the active ones, advances coroutines, then calls OnDestroy of
+        /// what Destroy marked and removes it.
         /// </summary>
         public static void Frame(float deltaTime)
         {
@@ -58,6 +58,11 @@ namespace UnityEngine
                 if (routine.wait <= 0 || (routine.wait -= deltaTime) <= 0)
                     Step(routine);
 
+            foreach (GameObject obj in objects)
+                if (destroyed.Contains(obj))
+                    foreach (Component component in obj.components)
+                        if (started.Contains(component))
+                            Call(component, "OnDestroy");
             routines.RemoveAll(routine => destroyed.Contains(routine.owner.gameObject));
             objects.RemoveAll(obj => destroyed.Contains(obj));
             destroyed.Clear();
@@ -71,6 +76,7 @@ namespace UnityEngine
             routines.Clear();
             nextFrame.Clear();
             Input.touches = new Touch[0];
+            Input.mouseButton = false;
             // The ad SDK's singleton lives as long as the app does.
             GoogleMobileAds.Api.RewardBasedVideoAd.Instance = new GoogleMobileAds.Api.RewardBasedVideoAd();
         }

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine's touch input: the host sets the touches on the screen.
+// Stand-in for the Unity engine's touch and mouse input: the host sets the touches on the screen
+// and the mouse button.
 namespace UnityEngine
 {
     public struct Touch
@@ -13,6 +14,11 @@ namespace UnityEngine
         /// </summary>
         public static Touch[] touches = new Touch[0];
 
+        /// <summary>
+        /// Whether the host holds the mouse's button 0 down.
+        /// </summary>
+        public static bool mouseButton;
+
         public static int touchCount { get { return touches.Length; } }
 
         /// <summary>
@@ -24,11 +30,11 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The mouse is simulated by touch: button 0 is down while the screen is touched.
+        /// Touches simulate the mouse too: button 0 is down while the screen is touched.
         /// </summary>
         public static bool GetMouseButton(int button)
         {
-            return button == 0 && touches.Length > 0;
+            return button == 0 && (mouseButton || touches.Length > 0);
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads SDK's interstitial: a load is answered on the next frame, as
-// loaded unless the ad unit id is empty; a loaded ad that is shown is watched to its end and closed.
+// loaded unless the ad unit id is empty; a loaded ad that is shown is watched to its end and closed;
+// a destroyed one is released.
 using System;
 using UnityEngine;
 
@@ -34,6 +35,14 @@ namespace GoogleMobileAds.Api
             loaded = false;
             Debug.Log("Interstitial ad " + adUnitId + " shown");
             OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Releases the ad: it can no longer be shown.
+        /// </summary>
+        public void Destroy()
+        {
+            loaded = false;
         }
     }
 }
