@@ -12,7 +12,7 @@ public class LeftTurretBehaviour : MonoBehaviour
     /// <summary>
     /// Counts down to the next shot; it is reset to bulletCooldownTime after each shot.
     /// </summary>
-    private float bulletCooldownTimeBase = 1f;
+    private float bulletCooldownTimer = 1f;
     public static float bulletDamage = 1f;
 
     public Rigidbody2D bullet;
@@ -26,7 +26,7 @@ public class LeftTurretBehaviour : MonoBehaviour
         bulletDamage = LeftTurretUpgrade.beforeDamageStatic;
         bulletCooldownTime = LeftTurretUpgrade.beforeCooldownStatic;
         bulletSpeed = LeftTurretUpgrade.beforeSpeedStatic;
-        bulletCooldownTimeBase = bulletCooldownTime;
+        bulletCooldownTimer = bulletCooldownTime;
     }
 
     void Update()
@@ -55,15 +55,15 @@ public class LeftTurretBehaviour : MonoBehaviour
         {
             // The countdown only runs while the screen is held, so holding fires one ball per
             // cooldown.
-            if (bulletCooldownTimeBase <= 0)
+            if (bulletCooldownTimer <= 0)
             {
                 Instantiate(bullet, transform.position, transform.rotation);
-                bulletCooldownTimeBase = bulletCooldownTime;
+                bulletCooldownTimer = bulletCooldownTime;
             }
 
             else
             {
-                bulletCooldownTimeBase -= Time.deltaTime;
+                bulletCooldownTimer -= Time.deltaTime;
             }
         }
     }

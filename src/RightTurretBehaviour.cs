@@ -15,7 +15,7 @@ public class RightTurretBehaviour : MonoBehaviour
     /// <summary>
     /// Counts down to the next shot; it is reset to bulletCooldownTime after each shot.
     /// </summary>
-    private float bulletCooldownTimeBase;
+    private float bulletCooldownTimer;
     public static float bulletDamage;
 
     public float angle;
@@ -26,7 +26,7 @@ public class RightTurretBehaviour : MonoBehaviour
         bulletDamage = RightTurretUpgrade.beforeDamageStatic;
         bulletCooldownTime = RightTurretUpgrade.beforeCooldownStatic;
         bulletSpeed = RightTurretUpgrade.beforeSpeedStatic;
-        bulletCooldownTimeBase = bulletCooldownTime;
+        bulletCooldownTimer = bulletCooldownTime;
     }
 
     void Update()
@@ -63,15 +63,15 @@ public class RightTurretBehaviour : MonoBehaviour
         if (Input.GetMouseButton(0) || Input.touchCount > 0)
         {
             // The countdown only runs while held, so holding fires one ball per cooldown.
-            if (bulletCooldownTimeBase <= 0)
+            if (bulletCooldownTimer <= 0)
             {
                 Instantiate(bullet, transform.position, transform.rotation);
-                bulletCooldownTimeBase = bulletCooldownTime;
+                bulletCooldownTimer = bulletCooldownTime;
             }
 
             else
             {
-                bulletCooldownTimeBase -= Time.deltaTime;
+                bulletCooldownTimer -= Time.deltaTime;
             }
         }
     }

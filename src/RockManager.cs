@@ -23,7 +23,7 @@ public class RockManager : MonoBehaviour
     public float rockSpeedMultiplier;
     public float rockCooldownTime; //czas miedzy każdym zrzutem skały
 
-    float rockCooldownTimeBase;
+    float rockCooldownTimer;
     
 
     public float angle; //kąt między nadawcą, a celem, czyli kalkulacja kąta rotacji nadajnika skał
@@ -57,14 +57,14 @@ public class RockManager : MonoBehaviour
 
         // The timer starts at 0, so the first rock spawns on the first frame. After each spawn the
         // timer counts down by deltaTime.
-        if (rockCooldownTimeBase <= 0)
+        if (rockCooldownTimer <= 0)
         {
             Instantiate(RockChooser, RockShooterChooser.transform.position, transform.rotation);
-            rockCooldownTimeBase = rockCooldownTime;
+            rockCooldownTimer = rockCooldownTime;
         }
         else
         {
-            rockCooldownTimeBase -= Time.deltaTime;
+            rockCooldownTimer -= Time.deltaTime;
         }
     }
 }
