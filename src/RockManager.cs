@@ -9,12 +9,12 @@ public class RockManager : MonoBehaviour
     //Shooter Setup
     [Header("Shooter Position")]
     public Transform[] RockShooters;
-    Transform RockShooterChooser;
+    Transform chosenRockShooter;
     public static Vector3 shootDirection;
 
     //Rock Setup
     public Rigidbody2D[] Rocks;
-    Rigidbody2D RockChooser;
+    Rigidbody2D chosenRock;
 
     //Rock Manager Parameters
     [Header("Rock Manager Parameters")]
@@ -43,23 +43,23 @@ public class RockManager : MonoBehaviour
 
         // A new shooter and rock are picked every frame, but only the pick made on a spawn frame
         // is used.
-        RockShooterChooser = RockShooters[Random.Range(0, RockShooters.Length)];
-        RockChooser = Rocks[Random.Range(0, Rocks.Length)];
+        chosenRockShooter = RockShooters[Random.Range(0, RockShooters.Length)];
+        chosenRock = Rocks[Random.Range(0, Rocks.Length)];
 
         shootDirection = shootTarget.position;
         // Flattened to 2D so only x and y feed the angle and the rock velocity.
         shootDirection.z = 0f;
-        shootDirection -= RockShooterChooser.transform.position;
+        shootDirection -= chosenRockShooter.transform.position;
 
 
         angle = Mathf.Atan2(shootDirection.y, shootDirection.x) * Mathf.Rad2Deg;
-        RockShooterChooser.transform.rotation = Quaternion.Euler(0f, 0f, angle + 60f);
+        chosenRockShooter.transform.rotation = Quaternion.Euler(0f, 0f, angle + 60f);
 
         // The timer starts at 0, so the first rock spawns on the first frame. After each spawn the
         // timer counts down by deltaTime.
         if (rockCooldownTimer <= 0)
         {
-            Instantiate(RockChooser, RockShooterChooser.transform.position, transform.rotation);
+            Instantiate(chosenRock, chosenRockShooter.transform.position, transform.rotation);
             rockCooldownTimer = rockCooldownTime;
         }
         else
